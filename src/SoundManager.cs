@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SoundManager : MonoBehaviour
+{
+    public static void PlayClick()
+    {
+        GameObject.Find("SoundManager").GetComponent<AudioSource>().Play();
+    }
+}
