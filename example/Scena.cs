@@ -12,6 +12,7 @@ public static class Scena
     {
         Engine.Clear();
         PlayerPrefs.DeleteAll();
+        Application.systemLanguage = SystemLanguage.English;
         Parser.ParseKatalog();
         Interfejs.counter = 0;
         ShopKarticeManager.pressedShopItem = null;
