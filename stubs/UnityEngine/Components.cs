@@ -92,7 +92,6 @@ namespace UnityEngine
         public void SetColor(string property, Color color) { colors[property] = color; }
         public Color GetColor(string property) { return colors[property]; }
         public void SetTextureScale(string property, Vector2 scale) { scales[property] = scale; }
-        public Vector2 GetTextureScale(string property) { return scales[property]; }
         public void SetTextureOffset(string property, Vector2 offset) { offsets[property] = offset; }
         public Vector2 GetTextureOffset(string property) { return offsets[property]; }
     }
