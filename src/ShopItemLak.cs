@@ -62,7 +62,7 @@ public class ShopItemLak : ShopItem
                 // The bottle materials of the thumb are passed so the painting side matches what
                 // this card shows.
                 farbanjeManager.ChangeMeshBocica(dataItem, itemHolder.transform.GetChild(0).FindChild("ChinaGlazeLak").GetComponent<Renderer>().material, itemHolder.transform.GetChild(0).FindChild("ChinaGlazeStaklo").GetComponent<Renderer>().material, itemHolder.transform.GetChild(0).FindChild("poklopac").GetComponent<Renderer>().material);
-                farbanjeManager.ChangeColor((Color32)dataItem.mainColor, dataItem.type);				
+                farbanjeManager.ChangeColor(dataItem.mainColor, dataItem.type);				
 				
 				base.clikOnMe();
 
