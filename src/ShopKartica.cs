@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using System.Collections.Generic;
-
 /// <summary>
 /// A shelf card holding three thumbs; it shows page MyCurrentCardNum of the current mode's item
 /// list, wrapping around the card count.
@@ -318,7 +316,6 @@ public class ShopKartica : MonoBehaviour
         string[] imena = this.gameObject.name.Split(new string[] { "_" }, System.StringSplitOptions.None);
         MyCurrentCardNum = int.Parse(imena[1]);
     }
-    static Dictionary<string, int> dw;
 
     // Update is called once per frame
     void Update()
