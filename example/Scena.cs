@@ -52,9 +52,9 @@ public static class Scena
         for (int k = 0; k < 4; k++)
         {
             GameObject kartica = Child(shop, "Kartica_" + k);
-            kartica.transform.localPosition = new Vector3(0f, 2.5f - 2.5f * k, 0f);
+            kartica.transform.localPosition = new Vector3(0f, manager.top - manager.razmak * (k + 0.5f), 0f);
             kartica.AddComponent<ShopKartica>().native = native;
-            for (int t = 1; t <= 3; t++)
+            for (int t = 1; t <= manager.thumbCount; t++)
             {
                 GameObject thumb = Child(kartica, "Predmet za kupovinu" + t);
                 thumb.AddComponent<SpriteRenderer>();
