@@ -128,13 +128,13 @@ public class ShopItemLak : ShopItem
         // Only "regular" gets the regular cap material; every other type uses the glitter cap.
         if (dataItem.type == "regular")
         {
-            Material pokoUnivC = (Material)Resources.Load("Material/lorealpoklopac_regular_11");
-            ins.transform.FindChild("poklopac").GetComponent<Renderer>().material = pokoUnivC;
+            Material poklopacM = (Material)Resources.Load("Material/lorealpoklopac_regular_11");
+            ins.transform.FindChild("poklopac").GetComponent<Renderer>().material = poklopacM;
         }
         else
         {
-            Material pokoUnivC = (Material)Resources.Load("Material/lorealpoklopac_glitter");
-            ins.transform.FindChild("poklopac").GetComponent<Renderer>().material = pokoUnivC;
+            Material poklopacM = (Material)Resources.Load("Material/lorealpoklopac_glitter");
+            ins.transform.FindChild("poklopac").GetComponent<Renderer>().material = poklopacM;
         }
 				
 		
